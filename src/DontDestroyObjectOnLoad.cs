@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class DontDestroyObjectOnLoad : MonoBehaviour {
+
+    public GameObject TopGames, BannerBase;
+
+    static GameObject topgames, bannerbase;
+
+    /// <summary>
+    /// Only the copy created while WatchVideo.ForMainMenuAdsData is set survives; the flag is
+    /// cleared so later copies are destroyed.
+    /// </summary>
+    void Awake()
+    {
+        if(WatchVideo.ForMainMenuAdsData)
+        {
+            WatchVideo.ForMainMenuAdsData = false;
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+
+        // Static references are still overwritten in this frame even by a copy being destroyed,
+        // since Destroy is deferred.
+        if(BannerBase)
+        {
+            bannerbase = BannerBase;
+        }
+        if(TopGames)
+        {
+            topgames = TopGames;
+        }
+        DontDestroyOnLoad(gameObject);
+    }
+
+    /// <summary>
+    /// Throws if no instance ever assigned BannerBase.
+    /// </summary>
+    public static void DestroyBannerBase()
+    {
+        bannerbase.SetActive(false);
+    }
+
+    public static void DestroyTopGames()
+    {
+        if (topgames.activeInHierarchy)
+        {
+            topgames.SetActive(false);
+        }
+    }
+}
