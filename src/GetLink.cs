@@ -14,7 +14,8 @@ using UnityEngine;
 public class GetLink : MonoBehaviour {
 	public static ResolutionType ResolutionTypeName;
 	private WWW www;
-	public static string mainServerUrl;
+	// The promotion server's list address comes from the setting PROMOTION_SERVER_URL.
+	public static string mainServerUrl = System.Environment.GetEnvironmentVariable ("PROMOTION_SERVER_URL");
 	public static string myRatingUrl;
 	Dictionary<string, string> ratingDictionary=new Dictionary<string, string>();
 

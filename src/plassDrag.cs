@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Level 8's drag: the tool follows the pointer with the grab offset, as Drag does, so that its
+/// colliders meet the teeth and the tray; on release it goes back to where the press began. A tool
+/// tagged "checkUpTools" that reaches its drop area (dragValuesContainer) stays there and starts
+/// Level_8's PickerWork.
+/// </summary>
+[RequireComponent(typeof(BoxCollider))]
+public class plassDrag : MonoBehaviour
+{
+	private Vector3 offset;
+	private Vector3 pressPosition;
+
+	void OnMouseDown()
+	{
+		pressPosition = transform.position;
+		offset = transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
+		if (GetComponent<iTween>())
+		{
+			iTween.Pause(gameObject);
+		}
+	}
+
+	void OnMouseDrag()
+	{
+		transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f)) + offset;
+		dragValuesContainer area = GetComponent<dragValuesContainer>();
+		if (transform.tag == "checkUpTools" && area != null)
+		{
+			if (transform.position.x > area.Gx && transform.position.x < area.Lx && transform.position.y > area.Gy && transform.position.y < area.Ly)
+			{
+				Destroy(this);
+				transform.localPosition = area.pos;
+				GameObject.Find("Level_8").GetComponent<Level_8>().StartCoroutine("PickerWork");
+			}
+		}
+	}
+
+	void OnMouseUp()
+	{
+		transform.position = pressPosition;
+		if (GetComponent<iTween>())
+		{
+			iTween.Resume(gameObject);
+		}
+	}
+}
