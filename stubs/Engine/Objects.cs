@@ -41,7 +41,8 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelf = true;
+		bool isActive = true;
+		public bool activeSelf => isActive;
 		internal bool keptOnLoad;
 		public string tag = "Untagged";
 		public Transform transform { get; }
@@ -56,13 +57,13 @@ namespace UnityEngine
 			World.objects.Add(this);
 		}
 
-		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => isActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{
 			if (activeSelf == value) return;
 			bool was = activeInHierarchy;
-			activeSelf = value;
+			isActive = value;
 			if (was != activeInHierarchy) World.ActiveChanged(this, value);
 		}
 

@@ -121,7 +121,8 @@ public class iTween : MonoBehaviour
 			Current = from + new Vector3(Jitter(to.x), Jitter(to.y), Jitter(to.z)) * fade;
 			return;
 		}
-		Current = forward ? Vector3.Lerp(from, to, t) : Vector3.Lerp(to, from, t);
+		if (percent >= 1f) Current = forward ? to : from;
+		else Current = forward ? Vector3.Lerp(from, to, t) : Vector3.Lerp(to, from, t);
 	}
 
 	static float Jitter(float amount) => UnityEngine.Random.Range(-amount, amount);
