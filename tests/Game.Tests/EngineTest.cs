@@ -52,5 +52,44 @@ public abstract class SceneTest : EngineTest
 		Host.LoadScene(index);
 	}
 
+	/// <summary>
+	/// A tool with its drop area around (0, 0): a sprite, a collider still off, a sound, the idle
+	/// pulse still off, and the child shown while it is held (with two effect children).
+	/// </summary>
+	protected static GameObject Tool(string name, int index, float x, float y, bool checkUp = true)
+	{
+		GameObject tool = Make(name, x, y, null, typeof(SpriteRenderer), typeof(BoxCollider), typeof(AudioSource), typeof(dragValuesContainer), typeof(Obj_Movement));
+		tool.GetComponent<Obj_Movement>().enabled = false;
+		tool.GetComponent<BoxCollider>().enabled = false;
+		if (checkUp) tool.tag = "checkUpTools";
+		var area = tool.GetComponent<dragValuesContainer>();
+		(area.Gx, area.Lx, area.Gy, area.Ly, area.pos, area.oldPs, area.i_val) = (-1, 1, -1, 1, Vector3.zero, new Vector3(x, y, 0), index);
+		GameObject held = Make("held", 0, 0, tool.transform, typeof(SpriteRenderer), typeof(ParticleSystem));
+		for (int i = 0; i < 2; i++) Make("effect", 0, 0, held.transform, typeof(ParticleSystem), typeof(Animator), typeof(SpriteRenderer));
+		held.SetActive(false);
+		return tool;
+	}
+
+	/// <summary>The patients: "characters" with one inactive child each.</summary>
+	protected static void Characters()
+	{
+		CharacterSelection.i_Char = 0;
+		GameObject characters = Make("characters");
+		for (int i = 0; i < 5; i++) Make("character" + i, 0, 0, characters.transform).SetActive(false);
+	}
+
+	protected static GameObject[] Sprites(params string[] names) =>
+		System.Array.ConvertAll(names, n => Make(n, 10, 10, null, typeof(SpriteRenderer)));
+
+	/// <summary>Waits until the tool can be dragged: it has its drag and its collider is on.</summary>
+	protected static void WaitUntilDraggable(GameObject tool) =>
+		Assert.True(Host.RunUntil(() => tool.GetComponent<Drag>() && tool.GetComponent<BoxCollider>().enabled), tool.name + " never became draggable");
+
+	protected static void DragAndRelease(GameObject tool, float toX, float toY)
+	{
+		Host.DragTo(tool.transform.position.x, tool.transform.position.y, toX, toY);
+		Host.Release();
+	}
+
 	protected static void Tap(GameObject go) => Host.Tap(go.transform.position.x, go.transform.position.y);
 }
