@@ -228,8 +228,9 @@ public class Level_7 : MonoBehaviour
 		tools [4].GetComponent<Obj_Movement> ().enabled = true;
 		GameObject.Find ("moveSoundToOther").GetComponent<AudioSource> ().Play ();
 		yield return new WaitForSeconds (0.2f);
-		// tools[4] is a tk2dButton rather than a drag tool, so the next step starts with a tap.
-		tools [4].GetComponent<tk2dButton> ().enabled = true;
+		// The crack bottle is dragged in like the other tools; its drop turns on its tk2dButton.
+		tools [4].AddComponent<Drag> ();
+		tools [4].GetComponent<BoxCollider> ().enabled = true;
 
 	}
 

@@ -81,6 +81,46 @@ public abstract class SceneTest : EngineTest
 	protected static GameObject[] Sprites(params string[] names) =>
 		System.Array.ConvertAll(names, n => Make(n, 10, 10, null, typeof(SpriteRenderer)));
 
+	/// <summary>The lamp button, still off, with its glow.</summary>
+	protected static GameObject Lamp(GameObject level)
+	{
+		GameObject lamp = Button("lamp", 5, 3, level, "EnableLight", enabled: false);
+		Make("glow", 0, 0, lamp.transform, typeof(SpriteRenderer));
+		return lamp;
+	}
+
+	protected static void TapLampWhenReady(GameObject lamp)
+	{
+		Assert.True(Host.RunUntil(() => lamp.GetComponent<tk2dButton>().enabled, 2f));
+		Tap(lamp);
+	}
+
+	/// <summary>"Germs", still hidden, with germs that wander apart and go when tapped.</summary>
+	protected static GameObject Germs(int count)
+	{
+		GameObject germs = Make("Germs");
+		for (int i = 0; i < count; i++)
+		{
+			GameObject germ = Button("germ" + i, 0, 0, null, "destroyOby", parent: germs.transform);
+			germ.GetComponent<tk2dButton>().targetObject = germ;
+			germ.AddComponent<AudioSource>();
+			var wander = germ.AddComponent<Obj_RandMove>();
+			(wander.xG, wander.xL, wander.yG, wander.yL, wander.minTime, wander.Maxtime) = (-5 + 1.1f * (i % 10), -4.8f + 1.1f * (i % 10), 2, 2.3f, 0.5f, 1f);
+		}
+		germs.SetActive(false);
+		return germs;
+	}
+
+	/// <summary>Taps every germ still there, one at a time.</summary>
+	protected static void TapGerms(GameObject germs)
+	{
+		foreach (Transform germ in germs.transform)
+		{
+			Tap(germ.gameObject);
+			Host.Run(0.5f);
+		}
+	}
+
 	/// <summary>Waits until the tool can be dragged: it has its drag and its collider is on.</summary>
 	protected static void WaitUntilDraggable(GameObject tool) =>
 		Assert.True(Host.RunUntil(() => tool.GetComponent<Drag>() && tool.GetComponent<BoxCollider>().enabled), tool.name + " never became draggable");

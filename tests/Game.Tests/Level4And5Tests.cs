@@ -82,19 +82,9 @@ public class Level4And5Tests : SceneTest
 			Make("next", 6, -4);
 			GameObject root = Make("Level_5");
 			level = root.AddComponent<Level_5>();
-			level.lalteen = Button("lamp", 5, 3, root, "EnableLight", enabled: false);
-			Make("glow", 0, 0, level.lalteen.transform, typeof(SpriteRenderer));
+			level.lalteen = Lamp(root);
 			level.mouthDarkLayer = Make("dark");
-			level.germs = Make("Germs");
-			for (int i = 0; i < 5; i++)
-			{
-				GameObject germ = Button("germ" + i, 0, 0, null, "destroyOby", parent: level.germs.transform);
-				germ.GetComponent<tk2dButton>().targetObject = germ;
-				germ.AddComponent<AudioSource>();
-				var wander = germ.AddComponent<Obj_RandMove>();
-				(wander.xG, wander.xL, wander.yG, wander.yL, wander.minTime, wander.Maxtime) = (-4 + 1.6f * i, -3.6f + 1.6f * i, 2, 2.4f, 0.5f, 1f);
-			}
-			level.germs.SetActive(false);
+			level.germs = Germs(5);
 			level.tools = new GameObject[5];
 			level.tools[1] = Tool("waterFill", 1, -4, -4);
 			level.tools[2] = Tool("waterSuck", 2, -2, -4);
@@ -110,16 +100,11 @@ public class Level4And5Tests : SceneTest
 	public void Level5LampGermsWaterBrushAndSprayBringTheNextButton()
 	{
 		Level_5 level = Level5Scene();
-		Assert.True(Host.RunUntil(() => level.lalteen.GetComponent<tk2dButton>().enabled, 2f));
-		Tap(level.lalteen);
+		TapLampWhenReady(level.lalteen);
 		Assert.True(Host.RunUntil(() => level.germs.activeSelf, 2f));
 		Assert.False(level.mouthDarkLayer.activeSelf);
 		Host.Run(0.3f);
-		foreach (Transform germ in level.germs.transform)
-		{
-			Tap(germ.gameObject);
-			Host.Run(0.5f);
-		}
+		TapGerms(level.germs);
 		Assert.Equal(0, level.germs.transform.childCount);
 
 		WaitUntilDraggable(level.tools[1]);
