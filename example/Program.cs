@@ -15,3 +15,4 @@ Host.Run(0.1f);
 Debug.Log("unlock " + PlayerPrefs.GetInt("unlock") + ", level " + PlayerPrefs.GetInt("level"));
 Host.RunUntil(() => Application.loadedLevel == 1, 10f);
 Debug.Log("promotion flags: icons " + PlayerPrefs.GetString("CanshowPromotionIcons") + ", banner " + PlayerPrefs.GetString("CanShowPromotionBanner") + ", swap " + PlayerPrefs.GetString("SwapBanners"));
+Debug.Log("promotion icon 1: " + PlayerPrefs.GetString("Image1Url") + ", store " + PlayerPrefs.GetString("Dialog1BannerStoreUrl"));

@@ -19,10 +19,10 @@ public class DontDestroyObjectOnLoad : MonoBehaviour {
         else
         {
             Destroy(gameObject);
+            // A copy being destroyed leaves the static references to the copy that stays.
+            return;
         }
 
-        // Static references are still overwritten in this frame even by a copy being destroyed,
-        // since Destroy is deferred.
         if(BannerBase)
         {
             bannerbase = BannerBase;

@@ -48,8 +48,8 @@ public class MoreGamesBanner : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("RemoveAds") != 1) 
 		{
 			
-					 if(PlayerPrefs.GetString("CanShowPromotionBanner")=="YES")
-					{
+		// The swap is counted outside the promotion check, so that the 10th change can bring the
+		// promotion banner back after the 5th turned it off.
 		if(swapable == "YES")
 		{
 		count++;
@@ -64,6 +64,8 @@ public class MoreGamesBanner : MonoBehaviour {
 		count = 0;
 			GameObject.Find("Check Links").GetComponent<CheckLink>().SendMessage("CheckNow");
 						}}
+					 if(PlayerPrefs.GetString("CanShowPromotionBanner")=="YES")
+					{
 		
 		// Cycles 1, 2, 1, 2; starting from 0, the first call shows banner 1.
 		if (currentBanner < 2){

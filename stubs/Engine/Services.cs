@@ -111,6 +111,13 @@ namespace UnityEngine
 		}
 
 		public bool isDone => download.IsCompleted;
+
+		/// <summary>A coroutine that yields the download holds the frame until it is done.</summary>
+		internal bool Wait()
+		{
+			((IAsyncResult)download).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(15));
+			return download.IsCompleted;
+		}
 		public byte[] bytes => download.IsCompletedSuccessfully ? download.Result : new byte[0];
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
 		public string error => !download.IsCompleted ? null : download.IsFaulted ? download.Exception.GetBaseException().Message : null;

@@ -124,7 +124,7 @@ namespace UnityEngine
 			if (c.lastFrame == frame || time < c.resumeAt) return false;
 			switch (c.waitingFor)
 			{
-				case WWW www: return www.isDone;
+				case WWW www: return www.Wait();
 				case Coroutine other: return other.done;
 				default: return true;
 			}
