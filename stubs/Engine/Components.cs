@@ -59,10 +59,7 @@ namespace UnityEngine
 		public void SetTrigger(string name) => triggers.Add(name);
 	}
 
-	public class Collider : Behaviour
-	{
-		public bool isTrigger;
-	}
+	public class Collider : Behaviour { }
 
 	public class BoxCollider : Collider
 	{
@@ -72,7 +69,6 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger;
 		public bool OverlapPoint(Vector2 point) => enabled && gameObject.activeInHierarchy && World.Contains(this, point);
 	}
 

@@ -48,7 +48,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -103,8 +102,8 @@ namespace UnityEngine
 			return component;
 		}
 
-		public void SendMessage(string methodName) => World.SendMessage(this, methodName, null, false);
-		public void SendMessage(string methodName, object value) => World.SendMessage(this, methodName, value, true);
+		public void SendMessage(string methodName) => World.SendMessage(this, methodName, null);
+		public void SendMessage(string methodName, object value) => World.SendMessage(this, methodName, value);
 	}
 
 	public class Component : Object
@@ -114,10 +113,7 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-		public Component GetComponent(string typeName) => gameObject.GetComponent(typeName);
-		public T[] GetComponentsInChildren<T>() where T : class => gameObject.GetComponentsInChildren<T>();
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 	}
 
 	/// <summary>Positions add up through the parent chain; rotation is a z angle that moves no child.</summary>
@@ -139,11 +135,6 @@ namespace UnityEngine
 		public Vector3 localScale { get => scale; set { scale = value; hasChanged = true; } }
 		public Vector3 lossyScale => parentTransform == null ? scale : Vector3.Scale(parentTransform.lossyScale, scale);
 		public Vector3 localEulerAngles { get => angles; set { angles = value; hasChanged = true; } }
-		public Vector3 eulerAngles
-		{
-			get => parentTransform == null ? angles : parentTransform.eulerAngles + angles;
-			set => localEulerAngles = parentTransform == null ? value : value - parentTransform.eulerAngles;
-		}
 
 		/// <summary>Setting the parent keeps the world position.</summary>
 		public Transform parent

@@ -93,11 +93,9 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> download;
-		public readonly string url;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			download = Task.Run(() => Fetch(url));
 		}
 

@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours(GameObject go) => go.components.OfType<MonoBehaviour>().Where(b => !b.destroyed).ToList();
 
-		internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
+		internal static void SendMessage(GameObject go, string name, object value)
 		{
 			bool received = false;
 			foreach (MonoBehaviour behaviour in Behaviours(go)) received |= Call(behaviour, name, value);
@@ -192,7 +192,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			Time.time = (float)time;
 
-			foreach (MonoBehaviour b in AllBehaviours().Where(b => Running(b) && !b.started))
+			foreach (MonoBehaviour b in AllBehaviours())
 			{
 				if (!Running(b) || b.started) continue;
 				b.started = true;
