@@ -39,7 +39,7 @@ public class iTween : MonoBehaviour
 	public static void Resume(GameObject target) { foreach (iTween tween in Tweens(target)) tween.paused = false; }
 
 	static iTween[] Tweens(GameObject target) =>
-		target.GetComponentsInChildren<iTween>().Where(t => t.gameObject == target && !t.stopped).ToArray();
+		target.components.OfType<iTween>().Where(t => !t.destroyed && !t.stopped).ToArray();
 
 	/// <summary>A new tween of a kind replaces the running one of that kind on the object.</summary>
 	static void Launch(GameObject target, Hashtable args, string kind)
