@@ -122,8 +122,11 @@ public abstract class SceneTest : EngineTest
 	}
 
 	/// <summary>Waits until the tool can be dragged: it has its drag and its collider is on.</summary>
-	protected static void WaitUntilDraggable(GameObject tool) =>
-		Assert.True(Host.RunUntil(() => tool.GetComponent<Drag>() && tool.GetComponent<BoxCollider>().enabled), tool.name + " never became draggable");
+	protected static void WaitUntilDraggable(GameObject tool) => WaitUntilDraggable<Drag>(tool, 30f);
+
+	/// <summary>Waits until the tool has that drag and its collider is on.</summary>
+	protected static void WaitUntilDraggable<TDrag>(GameObject tool, float seconds) where TDrag : Component =>
+		Assert.True(Host.RunUntil(() => tool.GetComponent<TDrag>() && tool.GetComponent<BoxCollider>().enabled, seconds), tool.name + " never became draggable");
 
 	protected static void DragAndRelease(GameObject tool, float toX, float toY)
 	{

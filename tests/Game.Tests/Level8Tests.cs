@@ -86,7 +86,7 @@ public class Level8Tests : SceneTest
 	/// <summary>Drags the pliers' detector onto a point and holds it there a moment.</summary>
 	static void DragPliers(GameObject pliers, Vector3 to)
 	{
-		Assert.True(Host.RunUntil(() => pliers.GetComponent<plassDrag>() && pliers.GetComponent<BoxCollider>().enabled, 5f), "the pliers never came back");
+		WaitUntilDraggable<plassDrag>(pliers, 5f);
 		Host.DragTo(pliers.transform.position.x, pliers.transform.position.y, to.x, to.y, 20);
 		Host.Run(0.2f);
 		Host.Release();
@@ -114,7 +114,7 @@ public class Level8Tests : SceneTest
 		GameObject picker = level.tools[2];
 		for (int i = 1; i <= 3; i++)
 		{
-			Assert.True(Host.RunUntil(() => picker.GetComponent<plassDrag>() && picker.GetComponent<BoxCollider>().enabled, 5f), "the picker never became draggable");
+			WaitUntilDraggable<plassDrag>(picker, 5f);
 			DragAndRelease(picker, 0, 0);
 			Assert.True(Host.RunUntil(() => picker.GetComponent<tk2dButton>().enabled, 3f));
 			Assert.False(GameObject.Find("t" + i).GetComponent<SpriteRenderer>().enabled);
