@@ -58,10 +58,15 @@ namespace UnityEngine
 			MethodInfo method = FindMethod(behaviour.GetType(), name);
 			if (method == null) return false;
 			object[] args = method.GetParameters().Length == 1 ? new[] { Convert(value, method.GetParameters()[0].ParameterType) } : null;
-			object result = method.Invoke(behaviour, args);
+			object result;
+			try { result = method.Invoke(behaviour, args); }
+			catch (TargetInvocationException e) { LogException(e.InnerException); return true; }
 			if (result is IEnumerator routine) StartCoroutine(behaviour, routine);
 			return true;
 		}
+
+		/// <summary>A script's exception is logged and ends only that call or coroutine, as the engine does.</summary>
+		static void LogException(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message);
 
 		static object Convert(object value, Type type)
 		{
@@ -106,7 +111,10 @@ namespace UnityEngine
 			while (c.routines.Count > 0)
 			{
 				IEnumerator top = c.routines.Peek();
-				if (!top.MoveNext()) { c.routines.Pop(); continue; }
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { LogException(e); c.routines.Clear(); break; }
+				if (!more) { c.routines.Pop(); continue; }
 				switch (top.Current)
 				{
 					case WaitForSeconds wait: c.resumeAt = time + wait.seconds - 1e-6; return;

@@ -106,10 +106,11 @@ public class MenuTests : SceneTest
 		Assert.Equal(3, Application.loadedLevel);
 	}
 
-	static GameObject[] LevelSelectionScene()
+	/// <summary>Level selection's builder; the scene loads now unless it is to be reached by a load.</summary>
+	static GameObject[] LevelSelectionScene(bool load = true)
 	{
 		var buttons = new GameObject[6];
-		Scene(3, () =>
+		Host.OnScene(3, () =>
 		{
 			SoundsAndParticles();
 			GameObject selection = Make("LevelSelection");
@@ -125,6 +126,7 @@ public class MenuTests : SceneTest
 			selection.AddComponent<LevelSelection>().myButtons = buttons;
 			selection.AddComponent<LevelAnim>();
 		});
+		if (load) Host.LoadScene(3);
 		return buttons;
 	}
 
@@ -208,6 +210,22 @@ public class MenuTests : SceneTest
 		PlayerPrefs.SetInt("level", 1);
 		Tap(Button("next", 3, -4, EndOfLevelScene(), "goNext"));
 		Assert.Equal(3, PlayerPrefs.GetInt("unlock"));
+
+		// The last level raises unlock past the buttons: LevelSelection's Awake logs its error, and
+		// buttons 1 to 5 stay open and the last page shows.
+		PlayerPrefs.SetInt("unlock", 5);
+		PlayerPrefs.SetInt("level", 5);
+		GameObject[] buttons = LevelSelectionScene(load: false);
+		Host.LoadScene(8);
+		end = EndOfLevelScene();
+		end.GetComponent<NextButtonScript>().NextLevel = 5;
+		Tap(Button("next", 3, -4, end, "goNext"));
+		Host.Run(0.6f);
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.Contains("Error: IndexOutOfRangeException: Index was outside the bounds of the array.", Debug.lines);
+		for (int i = 1; i <= 5; i++) Assert.True(buttons[i].GetComponent<tk2dButton>().enabled);
+		Host.Run(0.4f);
+		Assert.Equal(0f, GameObject.Find("buton5").transform.position.x);
 	}
 
 	[Theory]
