@@ -14,7 +14,7 @@ public class Level8Tests : SceneTest
 		{
 			SoundsAndParticles();
 			Characters();
-			Sprites("ind2", "ind2 (1)", "ind2 (2)", "ind2 (3)", "arrow1", "arrow2", "arrow3", "arrow4", "PlassTool", "upper layer", "t1", "t2", "t3", "tt1", "tt2", "tt3");
+			Sprites("ind2", "ind2 (1)", "ind2 (2)", "ind2 (3)", "arrow1", "arrow2", "arrow3", "arrow4", "upper layer", "t1", "t2", "t3", "tt1", "tt2", "tt3");
 			for (int i = 0; i < 3; i++)
 			{
 				GameObject tooth = Make(TeethNames[i], TeethAt[i].x, TeethAt[i].y, null, typeof(SpriteRenderer), typeof(BoxCollider), typeof(Rigidbody));
@@ -38,6 +38,8 @@ public class Level8Tests : SceneTest
 			level.ind2 = GameObject.Find("ind2");
 			level.tools = new GameObject[5];
 			level.tools[1] = Tool("Plass", 1, 0, -4, checkUp: false);
+			level.tools[1].transform.GetChild(0).name = "PlassTool";
+			level.mypickerSpriteWithTeeth = new Sprite { name = "picker with teeth" };
 			level.plassCol = Make("plassCol", 0, 0, level.tools[1].transform, typeof(BoxCollider), typeof(plassCollissionDedetor));
 			level.plassCol.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 1);
 			level.tools[2] = Tool("picker", 2, -4, -4);
@@ -98,6 +100,13 @@ public class Level8Tests : SceneTest
 		Level_8 level = Level8Scene();
 		TapLampWhenReady(level.lalteen);
 		GameObject pliers = level.tools[1];
+		// Held, the pliers show their child 0 ("PlassTool"); a release that started no work gives their sprite back.
+		WaitUntilDraggable<plassDrag>(pliers, 5f);
+		Host.PointerAt(pliers.transform.position.x, pliers.transform.position.y);
+		Host.Press();
+		Assert.True(pliers.transform.GetChild(0).gameObject.activeSelf && !pliers.GetComponent<SpriteRenderer>().enabled);
+		Host.Release();
+		Assert.True(!pliers.transform.GetChild(0).gameObject.activeSelf && pliers.GetComponent<SpriteRenderer>().enabled);
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject tooth = GameObject.Find(TeethNames[i]);
@@ -118,6 +127,7 @@ public class Level8Tests : SceneTest
 			DragAndRelease(picker, 0, 0);
 			Assert.True(Host.RunUntil(() => picker.GetComponent<tk2dButton>().enabled, 3f));
 			Assert.False(GameObject.Find("t" + i).GetComponent<SpriteRenderer>().enabled);
+			Assert.Equal("picker with teeth", picker.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
 			Tap(picker);
 			Host.Run(0.2f);
 			Assert.True(GameObject.Find("tt" + i).GetComponent<SpriteRenderer>().enabled);
