@@ -127,7 +127,9 @@ public class Level8Tests : SceneTest
 			DragAndRelease(picker, 0, 0);
 			Assert.True(Host.RunUntil(() => picker.GetComponent<tk2dButton>().enabled, 3f));
 			Assert.False(GameObject.Find("t" + i).GetComponent<SpriteRenderer>().enabled);
-			Assert.Equal("picker with teeth", picker.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
+			GameObject held = picker.transform.GetChild(0).gameObject;
+			Assert.True(held.activeSelf && !picker.GetComponent<SpriteRenderer>().enabled);
+			Assert.Equal("picker with teeth", held.GetComponent<SpriteRenderer>().sprite.name);
 			Tap(picker);
 			Host.Run(0.2f);
 			Assert.True(GameObject.Find("tt" + i).GetComponent<SpriteRenderer>().enabled);
