@@ -37,10 +37,13 @@ public abstract class SceneTest : EngineTest
 	}
 
 	/// <summary>A tk2dButton on a collider, sending message with item to target.</summary>
-	protected static GameObject Button(string name, float x, float y, GameObject target, string message, int item = 0, bool enabled = true, Transform parent = null)
+	protected static GameObject Button(string name, float x, float y, GameObject target, string message, int item = 0, bool enabled = true, Transform parent = null) =>
+		ButtonOn(Make(name, x, y, parent, typeof(BoxCollider), typeof(SpriteRenderer)), target, message, item, enabled);
+
+	/// <summary>Gives the object a tk2dButton sending message with item to target.</summary>
+	protected static GameObject ButtonOn(GameObject go, GameObject target, string message, int item = 0, bool enabled = true)
 	{
-		GameObject go = Make(name, x, y, parent, typeof(BoxCollider), typeof(SpriteRenderer), typeof(tk2dButton));
-		var button = go.GetComponent<tk2dButton>();
+		var button = go.AddComponent<tk2dButton>();
 		(button.targetObject, button.messageName, button.itemNumber, button.enabled) = (target, message, item, enabled);
 		return go;
 	}

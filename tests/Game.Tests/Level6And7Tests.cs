@@ -34,13 +34,8 @@ public class Level6And7Tests : SceneTest
 			GameObject tissue = Tool("tissue", 4, 0, 0, checkUp: false);
 			tissue.transform.parent = level.tools[4].transform;
 			tissue.GetComponent<dragValuesContainer>().pos = new Vector3(-5, 4, 0);
-			level.tools[1].AddComponent<tk2dButton>();
-			level.tools[2].AddComponent<tk2dButton>();
-			for (int i = 1; i <= 2; i++)
-			{
-				var button = level.tools[i].GetComponent<tk2dButton>();
-				(button.targetObject, button.messageName, button.enabled) = (root, i == 1 ? "tabPickerTool" : "tabTube", false);
-			}
+			ButtonOn(level.tools[1], root, "tabPickerTool", enabled: false);
+			ButtonOn(level.tools[2], root, "tabTube", enabled: false);
 			level.pickerPosition = new Vector3[5];
 			level.indPos = new Vector3[5];
 			level.pickerY = new float[] { 0, 0.2f, 0.2f, 0.2f, 0.2f };
@@ -119,11 +114,8 @@ public class Level6And7Tests : SceneTest
 			pick.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 1);
 			level.tools[3] = Tool("injection", 3, 0, -4, checkUp: false);
 			level.tools[4] = Tool("crackBotle", 4, 2, -4, checkUp: false);
-			foreach (int i in new[] { 3, 4 })
-			{
-				var button = level.tools[i].AddComponent<tk2dButton>();
-				(button.targetObject, button.messageName, button.enabled) = (root, i == 3 ? "PushInjection" : "fillTeeth", false);
-			}
+			ButtonOn(level.tools[3], root, "PushInjection", enabled: false);
+			ButtonOn(level.tools[4], root, "fillTeeth", enabled: false);
 			level.nozelSprite = new Sprite[4];
 			level.btnPzl = Button("puzzle button", 5, 0, root, "PuzzelOnClicked");
 			level.puzzelGrid = Make("puzzle");

@@ -43,8 +43,7 @@ public class Level8Tests : SceneTest
 			level.plassCol = Make("plassCol", 0, 0, level.tools[1].transform, typeof(BoxCollider), typeof(plassCollissionDedetor));
 			level.plassCol.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 1);
 			level.tools[2] = Tool("picker", 2, -4, -4);
-			var pickerButton = level.tools[2].AddComponent<tk2dButton>();
-			(pickerButton.targetObject, pickerButton.messageName, pickerButton.enabled) = (root, "pickerButton", false);
+			ButtonOn(level.tools[2], root, "pickerButton", enabled: false);
 			level.tools[3] = Button("button1", 9, 3, root, "enablePopUp", 1);
 			level.tools[4] = Button("button2", -9, 3, root, "enablePopUp", 2);
 			foreach (int i in new[] { 3, 4 }) level.tools[i].AddComponent<Obj_Movement>().enabled = false;
