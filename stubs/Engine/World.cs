@@ -175,7 +175,7 @@ namespace UnityEngine
 			foreach (GameObject g in below)
 				foreach (MonoBehaviour behaviour in Behaviours(g))
 				{
-					if (active && !behaviour.awoken) { if (building == 0) Wake(behaviour); else if (!waitingAwake.Contains(behaviour)) waitingAwake.Add(behaviour); }
+					if (active && !behaviour.awoken) Created(behaviour);
 					else if (behaviour.awoken && behaviour.enabled) Call(behaviour, active ? "OnEnable" : "OnDisable");
 					if (!active) coroutines.RemoveAll(c => c.owner == behaviour);
 				}
@@ -214,9 +214,8 @@ namespace UnityEngine
 
 			foreach (Coroutine c in coroutines.ToList())
 			{
-				if (c.done || !coroutines.Contains(c)) continue;
-				if (!Alive(c.owner) || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
-				if (Ready(c)) Advance(c);
+				// Ended, destroyed and deactivated coroutines have already left the list.
+				if (coroutines.Contains(c) && Ready(c)) Advance(c);
 			}
 
 			foreach (Invocation call in invokes.Where(i => i.at <= time + 1e-6).ToList())
@@ -317,8 +316,8 @@ namespace UnityEngine
 			return (collider.transform.position + Vector3.Scale(offset, scale), new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z)));
 		}
 
-		static List<Component> LiveColliders() => objects.Where(o => o.activeInHierarchy)
-			.SelectMany(o => o.components).Where(c => !c.destroyed && c is Behaviour b && b.enabled && (c is BoxCollider || c is BoxCollider2D)).ToList();
+		static List<Component> LiveColliders() =>
+			objects.SelectMany(o => o.components).Where(c => (c is BoxCollider || c is BoxCollider2D) && Enabled(c)).ToList();
 
 		static void PointerMessages()
 		{
