@@ -5,11 +5,15 @@ public class puzzelcollision : MonoBehaviour {
 
     public GameObject nextBtn;
     /// <summary>
-    /// Static, so the count is shared by every piece in the scene and survives reloads until it
-    /// reaches totalCol.
+    /// Static, so the count is shared by every piece in the scene; Start sets it back to zero, so a
+    /// reloaded scene counts from zero.
     /// </summary>
     static int col = 0;
     public int totalCol;
+    void Start()
+    {
+        col = 0;
+    }
     void OnTriggerEnter2D(Collider2D oth)
     {
       // A piece only counts when the other collider has the same object name as this slot.

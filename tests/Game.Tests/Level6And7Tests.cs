@@ -185,33 +185,37 @@ public class Level6And7Tests : SceneTest
 	[Fact]
 	public void PuzzleCountsItsPiecesAndBringsItsButton()
 	{
-		Level_7 level = Level7Scene();
-		GameObject next = Make("puzzle next", 8, 0);
-		var slots = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		// The first visit leaves the level with one piece placed; the second counts from zero again.
+		for (int visit = 1; visit <= 2; visit++)
 		{
-			slots[i] = Make("piece" + i, -2 + 2 * i, 2, level.puzzelGrid.transform, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(puzzelcollision));
-			slots[i].GetComponent<SpriteRenderer>().enabled = false;
-			(slots[i].GetComponent<puzzelcollision>().nextBtn, slots[i].GetComponent<puzzelcollision>().totalCol) = (next, 3);
-		}
-		var pieces = new GameObject[3];
-		for (int i = 0; i < 3; i++) pieces[i] = Make("piece" + (2 - i), -2 + 2 * i, -2, null, typeof(BoxCollider2D));
-		Tap(level.btnPzl);
-		Assert.True(level.puzzelGrid.activeSelf);
-		Assert.False(level.btnPzl.GetComponent<BoxCollider>().enabled);
+			Level_7 level = Level7Scene();
+			GameObject next = Make("puzzle next", 8, 0);
+			var slots = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				slots[i] = Make("piece" + i, -2 + 2 * i, 2, level.puzzelGrid.transform, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(puzzelcollision));
+				slots[i].GetComponent<SpriteRenderer>().enabled = false;
+				(slots[i].GetComponent<puzzelcollision>().nextBtn, slots[i].GetComponent<puzzelcollision>().totalCol) = (next, 3);
+			}
+			var pieces = new GameObject[3];
+			for (int i = 0; i < 3; i++) pieces[i] = Make("piece" + (2 - i), -2 + 2 * i, -2, null, typeof(BoxCollider2D));
+			Tap(level.btnPzl);
+			Assert.True(level.puzzelGrid.activeSelf);
+			Assert.False(level.btnPzl.GetComponent<BoxCollider>().enabled);
 
-		// A piece on the wrong slot does not count.
-		pieces[0].transform.position = new Vector3(-2, 2, 0);
-		Host.Step();
-		Assert.True(pieces[0].activeSelf);
-		for (int i = 0; i < 3; i++)
-		{
-			pieces[i].transform.position = slots[2 - i].transform.position;
+			// A piece on the wrong slot does not count.
+			pieces[0].transform.position = new Vector3(-2, 2, 0);
 			Host.Step();
-			Assert.False(pieces[i].activeSelf);
-			Assert.True(slots[2 - i].GetComponent<SpriteRenderer>().enabled);
+			Assert.True(pieces[0].activeSelf);
+			for (int i = 0; i < 2 * visit - 1; i++)
+			{
+				pieces[i].transform.position = slots[2 - i].transform.position;
+				Host.Step();
+				Assert.False(pieces[i].activeSelf);
+				Assert.True(slots[2 - i].GetComponent<SpriteRenderer>().enabled);
+				Host.Run(0.6f);
+				Assert.Equal(i == 2 ? 2.83f : 8f, next.transform.position.x);
+			}
 		}
-		Host.Run(0.6f);
-		Assert.Equal(2.83f, next.transform.position.x);
 	}
 }
