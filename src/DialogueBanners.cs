@@ -75,6 +75,7 @@ public class DialogueBanners : MonoBehaviour {
             Texture2D texture = new Texture2D(1, 1);
             WWW www = new WWW(url);
             yield return www;
+            if (!string.IsNullOrEmpty(www.error)) yield break;
             www.LoadImageIntoTexture(texture);
             // The sprite covers the whole texture with a centred pivot.
             Sprite image = Sprite.Create(texture,

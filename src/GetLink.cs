@@ -109,7 +109,7 @@ public class GetLink : MonoBehaviour {
 					
 					int index= word.IndexOf ("</");
 					string tmp = word;
-					if(index > 0)
+					if(index >= 0)
 					{
 						tmp = tmp.Substring (0,index);
 						tmp = tmp.Trim ();

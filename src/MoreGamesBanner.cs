@@ -120,6 +120,7 @@ public class MoreGamesBanner : MonoBehaviour {
 	
 	void Links(string before ,int count, string after){
 		if (PlayerPrefs.GetInt ("RemoveAds") != 1) {
+			sameNumber=0;
 			for (int i=1; i<=count; i++){
 				if(PlayerPrefs.GetString(before+i+after) == AdsIds.appId){
 					sameNumber=i;
@@ -137,6 +138,7 @@ public class MoreGamesBanner : MonoBehaviour {
 			Texture2D texture = new Texture2D (1, 1);
 			WWW www =new WWW (url);
 			yield return www;
+			if (!string.IsNullOrEmpty(www.error)) yield break;
 			www.LoadImageIntoTexture (texture);
 			
 			Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));

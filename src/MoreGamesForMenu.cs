@@ -81,6 +81,7 @@ public class MoreGamesForMenu : MonoBehaviour {
 			Texture2D texture = new Texture2D (1, 1);
 			WWW www =new WWW (url);
 			yield return www;
+			if (!string.IsNullOrEmpty(www.error)) yield break;
 			www.LoadImageIntoTexture (texture);
 			
 			Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
