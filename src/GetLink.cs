@@ -45,9 +45,9 @@ public class GetLink : MonoBehaviour {
 				// On a download error nothing is written and the "NO" flags from Start remain.
 				if (string.IsNullOrEmpty(www.error)) {
 							ratingDictionary=manipulateXMLString(www.text);
-						PlayerPrefs.SetString("SwapBanners",ratingDictionary["SwapBanners"].ToString());
-						PlayerPrefs.SetString("CanshowPromotionIcons",ratingDictionary["CanshowPromotionIcons"].ToString());
-						PlayerPrefs.SetString("CanShowPromotionBanner",ratingDictionary["CanShowPromotionBanner"].ToString());
+						PlayerPrefs.SetString("SwapBanners",ratingDictionary["SwapBanners"]);
+						PlayerPrefs.SetString("CanshowPromotionIcons",ratingDictionary["CanshowPromotionIcons"]);
+						PlayerPrefs.SetString("CanShowPromotionBanner",ratingDictionary["CanShowPromotionBanner"]);
 					// Only the banner image keys for the current orientation are copied.
 					switch(ResolutionTypeName){
 					case ResolutionType.Portrait:
@@ -73,7 +73,7 @@ public class GetLink : MonoBehaviour {
 	void Links(string before ,int count, string after){
 		if (PlayerPrefs.GetInt ("RemoveAds") != 1) {
 			for (int i=1; i<=count; i++){
-						PlayerPrefs.SetString (before + i + after, ratingDictionary [before + i + after].ToString ());}
+						PlayerPrefs.SetString (before + i + after, ratingDictionary [before + i + after]);}
 					}	
 	}
 

@@ -66,11 +66,11 @@ public class Level_4 : MonoBehaviour {
 						// sprite reappears while the tool is still settling.
 						yield return new WaitForSeconds (0.7f);
 
-						((SpriteRenderer)tools [1].GetComponent<SpriteRenderer> ()).enabled = true;
+						tools [1].GetComponent<SpriteRenderer> ().enabled = true;
 						tools [1].transform.GetChild (0).gameObject.SetActive (false);
 						yield return new WaitForSeconds (0.5f);
 						 
-						((Obj_Movement)tools [2].GetComponent<Obj_Movement> ()).enabled = true;
+						tools [2].GetComponent<Obj_Movement> ().enabled = true;
 						tools [2].AddComponent<Drag> ();
 		MainPage.moveSounds ();
 		moveIndicator(2);
@@ -120,11 +120,11 @@ public class Level_4 : MonoBehaviour {
 		
 						yield return new WaitForSeconds (0.7f);
 		
-						((SpriteRenderer)tools [2].GetComponent<SpriteRenderer> ()).enabled = true;
+						tools [2].GetComponent<SpriteRenderer> ().enabled = true;
 						tools [2].transform.GetChild (0).gameObject.SetActive(false);
 						yield return new WaitForSeconds (0.5f);
 		
-						((Obj_Movement)tools [3].GetComponent<Obj_Movement> ()).enabled = true;
+						tools [3].GetComponent<Obj_Movement> ().enabled = true;
 						tools [3].AddComponent<Drag> ();
 
 		GameObject.Find ("moveSoundToOther").GetComponent<AudioSource> ().Play ();
@@ -161,11 +161,11 @@ public class Level_4 : MonoBehaviour {
 						iTween.MoveTo (tools [3], iTween.Hash ("position", tools [3].GetComponent<dragValuesContainer> ().oldPs, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutBack));
 						yield return new WaitForSeconds (0.7f);
 		
-						((SpriteRenderer)tools [3].GetComponent<SpriteRenderer> ()).enabled = true;
+						tools [3].GetComponent<SpriteRenderer> ().enabled = true;
 						tools [3].transform.GetChild (0).gameObject.SetActive(false);
 						yield return new WaitForSeconds (0.5f);
 		
-						((Obj_Movement)tools [4].GetComponent<Obj_Movement> ()).enabled = true;
+						tools [4].GetComponent<Obj_Movement> ().enabled = true;
 						tools [4].AddComponent<Drag> ();
 
 		GameObject.Find ("moveSoundToOther").GetComponent<AudioSource> ().Play ();
@@ -180,7 +180,7 @@ public class Level_4 : MonoBehaviour {
 	IEnumerator tool_4_working ()
 	{
 		tools [4].transform.localScale = new Vector3 (1f, 1f, 1f);
-		((SpriteRenderer)tools [4].transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ()).sortingOrder = 19;
+		tools [4].transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ().sortingOrder = 19;
 						yield return new WaitForSeconds (0.1f);
 						myobjects [4].SetActive (true);
 						yield return new WaitForSeconds (1.2f);
@@ -245,7 +245,7 @@ public class Level_4 : MonoBehaviour {
 					
 										yield return new WaitForSeconds (0.7f);
 					
-										((SpriteRenderer)tools [4].GetComponent<SpriteRenderer> ()).enabled = true;
+										tools [4].GetComponent<SpriteRenderer> ().enabled = true;
 										tools [4].transform.GetChild (0).gameObject.SetActive(false);
 										yield return new WaitForSeconds(0.5f);
 

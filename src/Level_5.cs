@@ -101,7 +101,7 @@ public class Level_5 : MonoBehaviour {
 		iTween.MoveTo (GameObject.Find ("popup"), iTween.Hash ("y", 10f, "Time", 1f, "Easetype", iTween.EaseType.easeInBack));
 		yield return new WaitForSeconds (0.7f);
 		
-		((Obj_Movement)tools [1].GetComponent<Obj_Movement> ()).enabled = true;
+		tools [1].GetComponent<Obj_Movement> ().enabled = true;
 		tools [1].AddComponent<Drag> ();
 		
 		GameObject.Find ("moveSoundToOther").GetComponent<AudioSource> ().Play ();
@@ -119,7 +119,7 @@ public class Level_5 : MonoBehaviour {
 		((SpriteRenderer)GameObject.Find ("ind2 (1)").GetComponent ("SpriteRenderer")).enabled = false;
 						
 		yield return new WaitForSeconds (0.2f);
-		((ParticleSystem)tools [1].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<ParticleSystem> ()).Play ();
+		tools [1].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<ParticleSystem> ().Play ();
 						// The water grows to full size over the same 4 seconds as the wait below,
 						// so it is full when the spray stops.
 						iTween.ScaleTo (GameObject.Find ("water in mouth"), iTween.Hash ("Scale", new Vector3 (1f, 1f, 1f), "time", 4f, "easetype", iTween.EaseType.linear));
@@ -129,18 +129,18 @@ public class Level_5 : MonoBehaviour {
 
 			MainPage.ParticleSound ();
 			MainPage.taskCompleteParticle ();
-			((ParticleSystem)tools [1].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<ParticleSystem> ()).Stop ();
+			tools [1].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<ParticleSystem> ().Stop ();
 			yield return new WaitForSeconds(0.5f);
 		MainPage.apriciationSounds ();
 						iTween.MoveTo (tools [1], iTween.Hash ("position", tools [1].GetComponent<dragValuesContainer> ().oldPs, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutBack));
 		
 						yield return new WaitForSeconds (0.7f);
 		
-						((SpriteRenderer)tools [1].GetComponent<SpriteRenderer> ()).enabled = true;
+						tools [1].GetComponent<SpriteRenderer> ().enabled = true;
 						tools [1].transform.GetChild (0).gameObject.SetActive(false);
 						yield return new WaitForSeconds (0.5f);
 		
-						((Obj_Movement)tools [2].GetComponent<Obj_Movement> ()).enabled = true;
+						tools [2].GetComponent<Obj_Movement> ().enabled = true;
 						tools [2].AddComponent<Drag> ();
 		GameObject.Find ("moveSoundToOther").GetComponent<AudioSource> ().Play ();
 		MainPage.moveSounds ();
@@ -156,12 +156,12 @@ public class Level_5 : MonoBehaviour {
 		((SpriteRenderer)GameObject.Find ("ind2 (2)").GetComponent ("SpriteRenderer")).enabled = false;
 						
 						yield return new WaitForSeconds (0.2f);
-		((Animator)tools [2].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animator> ()).enabled = true;
+		tools [2].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animator> ().enabled = true;
 						// The water shrinks to zero in 3 seconds, matching the wait and the
 						// suction animation.
 						iTween.ScaleTo (GameObject.Find ("water in mouth"), iTween.Hash ("Scale", new Vector3 (0f, 0f, 1f), "time", 3f, "easetype", iTween.EaseType.linear));
 						yield return new WaitForSeconds (3f);
-		((Animator)tools [2].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animator> ()).enabled = false;
+		tools [2].transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animator> ().enabled = false;
 						tools [2].GetComponent<AudioSource> ().Stop ();
 
 		MainPage.ParticleSound ();
@@ -171,11 +171,11 @@ public class Level_5 : MonoBehaviour {
 						iTween.MoveTo (tools [2], iTween.Hash ("position", tools [2].GetComponent<dragValuesContainer> ().oldPs, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutBack));
 						yield return new WaitForSeconds (0.7f);
 		
-						((SpriteRenderer)tools [2].GetComponent<SpriteRenderer> ()).enabled = true;
+						tools [2].GetComponent<SpriteRenderer> ().enabled = true;
 						tools [2].transform.GetChild (0).gameObject.SetActive(false);
 						yield return new WaitForSeconds (0.5f);
 		
-						((Obj_Movement)tools [3].GetComponent<Obj_Movement> ()).enabled = true;
+						tools [3].GetComponent<Obj_Movement> ().enabled = true;
 			// Drag is added only when absent, so a repeated run does not stack a second Drag
 			// component.
 			if (!tools [3].GetComponent<Drag> ()) {
@@ -201,11 +201,11 @@ public class Level_5 : MonoBehaviour {
 		MainPage.apriciationSounds ();
 						yield return new WaitForSeconds (0.7f);
 		
-						((SpriteRenderer)tools [3].GetComponent<SpriteRenderer> ()).enabled = true;
+						tools [3].GetComponent<SpriteRenderer> ().enabled = true;
 						tools [3].transform.GetChild (0).gameObject.SetActive(false);
 		yield return new WaitForSeconds (0.5f);
 		
-						((Obj_Movement)tools [4].GetComponent<Obj_Movement> ()).enabled = true;
+						tools [4].GetComponent<Obj_Movement> ().enabled = true;
 			if (!tools [4].GetComponent<Drag> ()) {
 				tools [4].AddComponent<Drag> ();
 			}

@@ -38,7 +38,7 @@ public class colorValue : MonoBehaviour {
 		}
 		// Static so other scripts can read the chosen colour.
 		colorToChange = mycolr;
-		myParticle.GetComponent<ParticleSystem> ().startColor = mycolr;
+		myParticle.startColor = mycolr;
 		myObj.GetComponent<Obj_Movement> ().enabled =true;
 		yield return new WaitForSeconds (0.2f);
 		myObj.AddComponent<plassDrag>();

@@ -27,7 +27,7 @@ public class puzzelcollision : MonoBehaviour {
                 print("here");
                 // Reset before the tween so the next level starts counting from zero.
                 col = 0;
-                iTween.MoveTo(nextBtn.gameObject, iTween.Hash("x", 2.83f, "time", 0.5f, "easetype", iTween.EaseType.linear));
+                iTween.MoveTo(nextBtn, iTween.Hash("x", 2.83f, "time", 0.5f, "easetype", iTween.EaseType.linear));
             }
         }
     }

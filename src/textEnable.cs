@@ -18,7 +18,7 @@ public class textEnable : MonoBehaviour {
 		b_start = false;
 		val = startVal;
 		gameObject.GetComponent<Text>().text = "" + value + startVal;
-		textBar.GetComponent<Text>().text = "" + value + startVal;
+		textBar.text = "" + value + startVal;
 	}
 
 
@@ -32,7 +32,7 @@ public class textEnable : MonoBehaviour {
 				// then starts again from startVal.
 				val -= (Time.deltaTime * 5);
 				gameObject.GetComponent<Text>().text = "" + value + (int)val;
-				textBar.GetComponent<Text>().text = "" + value + (int)val;
+				textBar.text = "" + value + (int)val;
 			}
 			else
 			{
@@ -42,7 +42,7 @@ public class textEnable : MonoBehaviour {
 			{
 				b_start = true;
 				gameObject.GetComponent<Text>().text = "";
-				textBar.GetComponent<Text>().text = "";
+				textBar.text = "";
 				// The text is blanked for 0.3 s before the random result is shown. b_start keeps
 				// this from being scheduled more than once per enable.
 				Invoke("showText",0.3f);
@@ -52,6 +52,6 @@ public class textEnable : MonoBehaviour {
 	void showText()
 	{
 		gameObject.GetComponent<Text>().text = "" + value + a;
-		textBar.GetComponent<Text>().text = "" + value + a;
+		textBar.text = "" + value + a;
 	}
 }

@@ -46,7 +46,6 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		public string tag = "Untagged";
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		public GameObject(string name)
 		{
