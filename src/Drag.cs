@@ -25,7 +25,7 @@ public class Drag : MonoBehaviour {
 	/// Used to build the coroutine name, e.g. i_val 2 starts "tool_2_working" on Level_4 or
 	/// Level_5.
 	/// </summary>
-	private int layer;
+	private int toolNumber;
 	public event Action ActionDownEvent;
 	public event Action ActionMoveEvent;
 	public event Action ActionUpEvent;
@@ -170,7 +170,7 @@ public class Drag : MonoBehaviour {
 			ly = gameObject.GetComponent<dragValuesContainer> ().Ly;
 			pos = gameObject.GetComponent<dragValuesContainer> ().pos;
 			oldpos = gameObject.GetComponent<dragValuesContainer> ().oldPs;
-			layer = gameObject.GetComponent<dragValuesContainer> ().i_val;	
+			toolNumber = gameObject.GetComponent<dragValuesContainer> ().i_val;	
 		}
 		if (ActionMoveEvent != null)
 		{
@@ -196,10 +196,10 @@ public class Drag : MonoBehaviour {
 							GameObject.Find ("ind2").GetComponent<SpriteRenderer> ().enabled = false;
 							iTween.Stop (GameObject.Find("ind2"));
 							if (Application.loadedLevel == 4) {
-								GameObject.Find ("Level_4").GetComponent<Level_4> ().StartCoroutine ("tool_" + layer + "_working" );
+								GameObject.Find ("Level_4").GetComponent<Level_4> ().StartCoroutine ("tool_" + toolNumber + "_working" );
 							}
 							if (Application.loadedLevel == 5) {
-								GameObject.Find ("Level_5").GetComponent<Level_5> ().StartCoroutine ("tool_" + layer +"_working");
+								GameObject.Find ("Level_5").GetComponent<Level_5> ().StartCoroutine ("tool_" + toolNumber +"_working");
 							}
 							if (Application.loadedLevel == 6) {
 								// Level 6 always starts tool_1_working regardless of i_val.
@@ -520,7 +520,7 @@ public class Drag : MonoBehaviour {
 			}
 		}
 		// Level 7 rubbing: four fixed rectangles, each fading its dirty sprite by 0.005 per moving
-		// frame (about 200). Index 0 of Level_7.myBool is unused; slots 1 to 4 track the areas.
+		// frame (about 200). Index 0 of Level_7.areaCleaned is unused; slots 1 to 4 track the areas.
 		if (gameObject.transform.name == "RubMachine") {
 			if (gameObject.transform.position.x > -0.46f) {
 				if (gameObject.transform.position.x < 0.53f) {
@@ -532,16 +532,16 @@ public class Drag : MonoBehaviour {
 								// The flag is set again on every frame spent at alpha <= 0, and
 								// sound plays each time, so lingering over a cleaned area repeats
 								// the click and particle sounds.
-								Level_7.myBool [1] = true;
+								Level_7.areaCleaned [1] = true;
 								MainPage.ClickSounds ();
 								MainPage.ParticleSound ();
 								GameObject.Find ("arrow1").transform.position = new Vector2 (10, 10);
-								if (Level_7.myBool [1] && Level_7.myBool [2] && Level_7.myBool [3] && Level_7.myBool [4]) {
+								if (Level_7.areaCleaned [1] && Level_7.areaCleaned [2] && Level_7.areaCleaned [3] && Level_7.areaCleaned [4]) {
 									// All four flags are cleared before the coroutine starts so
 									// the array is ready for the next use; the particle child at
 									// GetChild(0).GetChild(1) is stopped because OnMouseUp will
 									// not be able to stop it once the drag ends.
-									Level_7.myBool [1] = Level_7.myBool [2] = Level_7.myBool [3] = Level_7.myBool [4] = false;
+									Level_7.areaCleaned [1] = Level_7.areaCleaned [2] = Level_7.areaCleaned [3] = Level_7.areaCleaned [4] = false;
 									Destroy (gameObject.GetComponent<Drag> ());
 									GameObject.Find ("Level_7").GetComponent<Level_7> ().StartCoroutine ("tool_1_Working");
 									gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<ParticleSystem> ().Stop ();
@@ -558,12 +558,12 @@ public class Drag : MonoBehaviour {
 							gameObject.transform.hasChanged = false;
 							GameObject.Find ("dirty2").GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, GameObject.Find ("dirty2").GetComponent<SpriteRenderer> ().color.a - 0.005f);
 							if (GameObject.Find ("dirty2").GetComponent<SpriteRenderer> ().color.a <= 0f) {
-								Level_7.myBool [2] = true;
+								Level_7.areaCleaned [2] = true;
 								MainPage.ClickSounds ();
 								MainPage.ParticleSound ();
 								GameObject.Find ("arrow2").transform.position = new Vector2 (10, 10);
-								if (Level_7.myBool [1] && Level_7.myBool [2] && Level_7.myBool [3] && Level_7.myBool [4]) {
-									Level_7.myBool [1] = Level_7.myBool [2] = Level_7.myBool [3] = Level_7.myBool [4] = false;
+								if (Level_7.areaCleaned [1] && Level_7.areaCleaned [2] && Level_7.areaCleaned [3] && Level_7.areaCleaned [4]) {
+									Level_7.areaCleaned [1] = Level_7.areaCleaned [2] = Level_7.areaCleaned [3] = Level_7.areaCleaned [4] = false;
 									Destroy (gameObject.GetComponent<Drag> ());
 									GameObject.Find ("Level_7").GetComponent<Level_7> ().StartCoroutine ("tool_1_Working");
 									gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<ParticleSystem> ().Stop ();
@@ -580,12 +580,12 @@ public class Drag : MonoBehaviour {
 							gameObject.transform.hasChanged = false;
 							GameObject.Find ("dirty3").GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, GameObject.Find ("dirty3").GetComponent<SpriteRenderer> ().color.a - 0.005f);
 							if (GameObject.Find ("dirty3").GetComponent<SpriteRenderer> ().color.a <= 0f) {
-								Level_7.myBool [3] = true;
+								Level_7.areaCleaned [3] = true;
 								MainPage.ClickSounds ();
 								MainPage.ParticleSound ();
 								GameObject.Find ("arrow3").transform.position = new Vector2 (10, 10);
-								if (Level_7.myBool [1] && Level_7.myBool [2] && Level_7.myBool [3] && Level_7.myBool [4]) {
-									Level_7.myBool [1] = Level_7.myBool [2] = Level_7.myBool [3] = Level_7.myBool [4] = false;
+								if (Level_7.areaCleaned [1] && Level_7.areaCleaned [2] && Level_7.areaCleaned [3] && Level_7.areaCleaned [4]) {
+									Level_7.areaCleaned [1] = Level_7.areaCleaned [2] = Level_7.areaCleaned [3] = Level_7.areaCleaned [4] = false;
 									Destroy (gameObject.GetComponent<Drag> ());
 									GameObject.Find ("Level_7").GetComponent<Level_7> ().StartCoroutine ("tool_1_Working");
 									gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<ParticleSystem> ().Stop ();
@@ -602,12 +602,12 @@ public class Drag : MonoBehaviour {
 							gameObject.transform.hasChanged = false;
 							GameObject.Find ("dirty4").GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, GameObject.Find ("dirty4").GetComponent<SpriteRenderer> ().color.a - 0.005f);
 							if (GameObject.Find ("dirty4").GetComponent<SpriteRenderer> ().color.a <= 0f) {
-								Level_7.myBool [4] = true;
+								Level_7.areaCleaned [4] = true;
 								MainPage.ClickSounds ();
 								MainPage.ParticleSound ();
 								GameObject.Find ("arrow4").transform.position = new Vector2 (10, 10);
-								if (Level_7.myBool [1] && Level_7.myBool [2] && Level_7.myBool [3] && Level_7.myBool [4]) {
-									Level_7.myBool [1] = Level_7.myBool [2] = Level_7.myBool [3] = Level_7.myBool [4] = false;
+								if (Level_7.areaCleaned [1] && Level_7.areaCleaned [2] && Level_7.areaCleaned [3] && Level_7.areaCleaned [4]) {
+									Level_7.areaCleaned [1] = Level_7.areaCleaned [2] = Level_7.areaCleaned [3] = Level_7.areaCleaned [4] = false;
 									Destroy (gameObject.GetComponent<Drag> ());
 									GameObject.Find ("Level_7").GetComponent<Level_7> ().StartCoroutine ("tool_1_Working");
 									gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<ParticleSystem> ().Stop ();

@@ -17,7 +17,7 @@ public class GetLink : MonoBehaviour {
 	// The promotion server's list address comes from the setting PROMOTION_SERVER_URL.
 	public static string mainServerUrl = System.Environment.GetEnvironmentVariable ("PROMOTION_SERVER_URL");
 	public static string myRatingUrl;
-	Dictionary<string, string> ratingDictionary=new Dictionary<string, string>();
+	Dictionary<string, string> linkDictionary=new Dictionary<string, string>();
 
 	void Start () {
 		DontDestroyOnLoad (gameObject);
@@ -44,10 +44,10 @@ public class GetLink : MonoBehaviour {
 				yield return www;
 				// On a download error nothing is written and the "NO" flags from Start remain.
 				if (string.IsNullOrEmpty(www.error)) {
-							ratingDictionary=manipulateXMLString(www.text);
-						PlayerPrefs.SetString("SwapBanners",ratingDictionary["SwapBanners"]);
-						PlayerPrefs.SetString("CanshowPromotionIcons",ratingDictionary["CanshowPromotionIcons"]);
-						PlayerPrefs.SetString("CanShowPromotionBanner",ratingDictionary["CanShowPromotionBanner"]);
+							linkDictionary=manipulateXMLString(www.text);
+						PlayerPrefs.SetString("SwapBanners",linkDictionary["SwapBanners"]);
+						PlayerPrefs.SetString("CanshowPromotionIcons",linkDictionary["CanshowPromotionIcons"]);
+						PlayerPrefs.SetString("CanShowPromotionBanner",linkDictionary["CanShowPromotionBanner"]);
 					// Only the banner image keys for the current orientation are copied.
 					switch(ResolutionTypeName){
 					case ResolutionType.Portrait:
@@ -73,7 +73,7 @@ public class GetLink : MonoBehaviour {
 	void Links(string before ,int count, string after){
 		if (PlayerPrefs.GetInt ("RemoveAds") != 1) {
 			for (int i=1; i<=count; i++){
-						PlayerPrefs.SetString (before + i + after, ratingDictionary [before + i + after]);}
+						PlayerPrefs.SetString (before + i + after, linkDictionary [before + i + after]);}
 					}	
 	}
 

@@ -30,7 +30,7 @@ public class Level_7 : MonoBehaviour
 	/// Static, so values outlive the scene; Start resets indexes 1 to 4 and index 0 is never
 	/// touched here.
 	/// </summary>
-	public static bool[] myBool = new bool[5];
+	public static bool[] areaCleaned = new bool[5];
 	public static int myDust;
 	public static int my_teeth;
 	public Sprite[] nozelSprite;
@@ -57,7 +57,7 @@ public class Level_7 : MonoBehaviour
 	{
 		myTeethBool=mybool1=false;
 		myDust = 0;
-		myBool [1] = myBool [2] = myBool [3] = myBool [4] = false;
+		areaCleaned [1] = areaCleaned [2] = areaCleaned [3] = areaCleaned [4] = false;
 		i_myClick = 0;
 		my_teeth = 0;
 		iVal = 1;

@@ -10,12 +10,12 @@ public class MainPage : MonoBehaviour
 	public GameObject body;
 	public GameObject sndBtn;
 	private int _count;
-	public static AudioClip audio;
-	public static AudioClip audio1;
-	public static AudioClip audio2;
-	public static AudioClip audio3;
-	public static AudioClip audio4;
-	public static AudioClip audio5;
+	public static AudioClip appreciationClip;
+	public static AudioClip clickClip;
+	public static AudioClip effectClip;
+	public static AudioClip moveClip;
+	public static AudioClip panicClip;
+	public static AudioClip particleClip;
 
 	public static int taskCom;
 	public static int levelcom;
@@ -192,48 +192,48 @@ public class MainPage : MonoBehaviour
 	public static void apriciationSounds()
 	{
 		int myRand = Random.Range (1, 28);
-		audio = Resources.Load("Sound/"+ myRand,typeof(AudioClip)) as AudioClip;
-		GameObject.Find ("AppSnd").GetComponent<AudioSource> ().clip = audio;
+		appreciationClip = Resources.Load("Sound/"+ myRand,typeof(AudioClip)) as AudioClip;
+		GameObject.Find ("AppSnd").GetComponent<AudioSource> ().clip = appreciationClip;
 		GameObject.Find ("AppSnd").GetComponent<AudioSource> ().Play (); 
 	}
 
 	public static void ClickSounds()
 	{
 		int myRand = Random.Range (1, 13);
-		audio1 = Resources.Load("Sound/click_"+ myRand,typeof(AudioClip)) as AudioClip;
-		GameObject.Find ("Sndclick").GetComponent<AudioSource> ().clip = audio1;
+		clickClip = Resources.Load("Sound/click_"+ myRand,typeof(AudioClip)) as AudioClip;
+		GameObject.Find ("Sndclick").GetComponent<AudioSource> ().clip = clickClip;
 		GameObject.Find ("Sndclick").GetComponent<AudioSource> ().Play (); 
 	}
 
 	public static void effectSounds()
 	{
 		int myRand = Random.Range (1, 10);
-		audio2 = Resources.Load("Sound/effect"+ myRand,typeof(AudioClip)) as AudioClip;
-		GameObject.Find ("effclick").GetComponent<AudioSource> ().clip = audio2;
+		effectClip = Resources.Load("Sound/effect"+ myRand,typeof(AudioClip)) as AudioClip;
+		GameObject.Find ("effclick").GetComponent<AudioSource> ().clip = effectClip;
 		GameObject.Find ("effclick").GetComponent<AudioSource> ().Play (); 
 	}
 
 	public static void moveSounds()
 	{
 		int myRand = Random.Range (1, 8);
-		audio3 = Resources.Load("Sound/move"+ myRand,typeof(AudioClip)) as AudioClip;
-		GameObject.Find ("moveclick").GetComponent<AudioSource> ().clip = audio3;
+		moveClip = Resources.Load("Sound/move"+ myRand,typeof(AudioClip)) as AudioClip;
+		GameObject.Find ("moveclick").GetComponent<AudioSource> ().clip = moveClip;
 		GameObject.Find ("moveclick").GetComponent<AudioSource> ().Play (); 
 	}
 
 	public static void painicSounds()
 	{
 		int myRand = Random.Range (1, 4);
-		audio4 = Resources.Load("Sound/pain"+ myRand,typeof(AudioClip)) as AudioClip;
-		GameObject.Find ("panicSound").GetComponent<AudioSource> ().clip = audio4;
+		panicClip = Resources.Load("Sound/pain"+ myRand,typeof(AudioClip)) as AudioClip;
+		GameObject.Find ("panicSound").GetComponent<AudioSource> ().clip = panicClip;
 		GameObject.Find ("panicSound").GetComponent<AudioSource> ().Play (); 
 	}
 
 	public static void ParticleSound()
 	{
 		int myRand = Random.Range (1, 9);
-		audio5 = Resources.Load("Sound/p"+ myRand,typeof(AudioClip)) as AudioClip;
-		GameObject.Find ("ParticleSound").GetComponent<AudioSource> ().clip = audio5;
+		particleClip = Resources.Load("Sound/p"+ myRand,typeof(AudioClip)) as AudioClip;
+		GameObject.Find ("ParticleSound").GetComponent<AudioSource> ().clip = particleClip;
 		GameObject.Find ("ParticleSound").GetComponent<AudioSource> ().Play (); 
 	}
 

@@ -4,7 +4,7 @@ public class textEnable : MonoBehaviour {
 	public int startVal;
 	public int endVal;
 	float val;
-	int a;
+	int result;
 	float waitingVal;
 	public float i_wait;
 	public bool b_start;
@@ -13,7 +13,7 @@ public class textEnable : MonoBehaviour {
 	void OnEnable () {
 		// Random.Range with int arguments excludes the upper bound. For example, endVal 2 and
 		// startVal 10 gives a result from 2 to 9.
-		a = Random.Range (endVal, startVal);
+		result = Random.Range (endVal, startVal);
 		waitingVal = 0;
 		b_start = false;
 		val = startVal;
@@ -51,7 +51,7 @@ public class textEnable : MonoBehaviour {
 	}
 	void showText()
 	{
-		gameObject.GetComponent<Text>().text = "" + value + a;
-		textBar.text = "" + value + a;
+		gameObject.GetComponent<Text>().text = "" + value + result;
+		textBar.text = "" + value + result;
 	}
 }
