@@ -13,7 +13,7 @@ public class CharacterSelection : MonoBehaviour {
 	public static int i_Char ;
 	public GameObject[] myButtons;
 	int _MomCount = 1;
-	int _LevelCount = 1;
+	int _CharCount = 1;
 	// Use this for initialization
 	void Start () {
 
@@ -28,21 +28,21 @@ public class CharacterSelection : MonoBehaviour {
 	/// </summary>
 	void LevelSelectionNext()
 	{
-		print ("NextClick" + _LevelCount);
-		if (_LevelCount <5) {
-			iTween.MoveTo(GameObject.Find("Char" + _LevelCount),iTween.Hash("x",-9.6f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear,  "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
-			iTween.MoveTo(GameObject.Find("Char" + (_LevelCount+1)),iTween.Hash("x",0f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear, "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
+		print ("NextClick" + _CharCount);
+		if (_CharCount <5) {
+			iTween.MoveTo(GameObject.Find("Char" + _CharCount),iTween.Hash("x",-9.6f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear,  "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
+			iTween.MoveTo(GameObject.Find("Char" + (_CharCount+1)),iTween.Hash("x",0f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear, "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
 			
 		}
-		_LevelCount++;
+		_CharCount++;
 		
 		// At panel 5 the next arrow is hidden and unclickable; from panel 2 on, the back arrow is
 		// shown.
-		if(_LevelCount==5){
+		if(_CharCount==5){
 			GameObject.Find("next arrow").GetComponent<tk2dButton>().enabled  =false;
 			GameObject.Find("next arrow").GetComponent<SpriteRenderer>().enabled  =false;
 		}
-		if(_LevelCount>=2)
+		if(_CharCount>=2)
 		{
 			GameObject.Find("back arrow").GetComponent<tk2dButton>().enabled =true;
 			GameObject.Find("back arrow").GetComponent<SpriteRenderer>().enabled  =true;
@@ -55,20 +55,20 @@ public class CharacterSelection : MonoBehaviour {
 	/// </summary>
 	void LevelSelectionPrev()
 	{
-		print ("PrevClick" + _LevelCount);
-		if (_LevelCount > 1) {
+		print ("PrevClick" + _CharCount);
+		if (_CharCount > 1) {
 			
-			iTween.MoveTo(GameObject.Find("Char" + _LevelCount),iTween.Hash("x",9.6f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear,  "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
-			iTween.MoveTo(GameObject.Find("Char" + (_LevelCount-1)),iTween.Hash("x",0f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear, "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
+			iTween.MoveTo(GameObject.Find("Char" + _CharCount),iTween.Hash("x",9.6f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear,  "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
+			iTween.MoveTo(GameObject.Find("Char" + (_CharCount-1)),iTween.Hash("x",0f,"Delay",0f,"time",0.3f, "easetype",iTween.EaseType.linear, "loopType",iTween.LoopType.none, "oncomplete", "",  "oncompletetarget", gameObject ));
 			
 		}
-		_LevelCount--;
-		if(_LevelCount>=2)
+		_CharCount--;
+		if(_CharCount>=2)
 		{
 			GameObject.Find("next arrow").GetComponent<tk2dButton>().enabled  =true;
 			GameObject.Find("next arrow").GetComponent<SpriteRenderer>().enabled  =true;
 		}
-		if(_LevelCount==1){
+		if(_CharCount==1){
 			GameObject.Find("back arrow").GetComponent<tk2dButton>().enabled  =false;
 			GameObject.Find("back arrow").GetComponent<SpriteRenderer>().enabled  =false;
 		}

@@ -17,14 +17,14 @@ public class Obj_RandMove : MonoBehaviour
 
 	public float minTime;
 	public float Maxtime;
-	Transform[] ts;
+	Transform[] germTransforms;
 
 	
 
 	void OnEnable()
 	{
 		StartCoroutine ("moveGameObjec");
-		ts = GameObject.Find ("Germs").GetComponentsInChildren<Transform> ();
+		germTransforms = GameObject.Find ("Germs").GetComponentsInChildren<Transform> ();
 	}
 
 	void Update()
