@@ -108,8 +108,6 @@ namespace UnityEngine
 			return await response.Content.ReadAsByteArrayAsync();
 		}
 
-		public bool isDone => download.IsCompleted;
-
 		/// <summary>A coroutine that yields the download holds the frame until it is done.</summary>
 		internal bool Wait()
 		{
